@@ -232,11 +232,9 @@ public class GameLogig : MonoBehaviour
         }
         else if(!encontrado4 && b)
         {
-            // Key test uses row objetivoindice but the placed piece comes from row
-            // objetivoindice*3 + objetivoindice2.
-            for (int i = 0; i < elementosSArrays[objetivoindice].Length; i++)
+            for (int i = 0; i < elementosSArrays[objetivoindice * 3 + objetivoindice2].Length; i++)
             {
-                if (Input.GetKeyDown(elementosSArrays[objetivoindice][i].key))
+                if (Input.GetKeyDown(elementosSArrays[objetivoindice * 3 + objetivoindice2][i].key))
                 {
                     encontrado4 = true;
                     GameObject ins = Instantiate(elementosSArrays[objetivoindice * 3 + objetivoindice2][i].gameObject, new Vector3(0, 2, -3), Quaternion.identity) as GameObject;
