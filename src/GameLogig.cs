@@ -125,7 +125,7 @@ public class GameLogig : MonoBehaviour
 
         // Cleared during the half-second wait after an order ends so presses are ignored then.
         if (!keysenable) return;
-        if (Input.anyKeyDown && !Input.GetKey(KeyCode.Colon))
+        if (Input.anyKeyDown && !Input.GetKey(KeyCode.Colon) && !Input.GetMouseButtonDown(0) && !Input.GetMouseButtonDown(1) && !Input.GetMouseButtonDown(2))
         {
             
             bool c = false;

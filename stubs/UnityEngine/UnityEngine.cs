@@ -131,7 +131,9 @@ namespace UnityEngine
     public static class Input
     {
         internal static KeyCode pressed;
-        public static bool anyKeyDown => pressed != KeyCode.None;
+        // A click counts as a key too, as in the engine; the stand-in clicks with the left button.
+        public static bool anyKeyDown => pressed != KeyCode.None || Engine.clicked != null;
+        public static bool GetMouseButtonDown(int button) { return button == 0 && Engine.clicked != null; }
         public static bool GetKeyDown(KeyCode key) { return key != KeyCode.None && key == pressed; }
         public static bool GetKey(KeyCode key) { return GetKeyDown(key); }
     }
