@@ -11,7 +11,7 @@ public class Efects : MonoBehaviour
     /// </summary>
     ParticleSystem instantiate(ParticleSystem prefab, Vector3 position)
     {
-        ParticleSystem newParticleSystem = Instantiate(prefab, position, Quaternion.identity) as ParticleSystem;
+        ParticleSystem newParticleSystem = Instantiate(prefab, position, Quaternion.identity);
         newParticleSystem.Play();
         Destroy(newParticleSystem.gameObject, newParticleSystem.startLifetime);
 

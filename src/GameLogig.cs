@@ -195,7 +195,7 @@ public class GameLogig : MonoBehaviour
                 if (Input.GetKeyDown(recipientes[i].key))
                 {
                     encontrado = true;
-                    GameObject ins = Instantiate(recipientes[i].gameObject, new Vector3(0, 2, 0), Quaternion.identity) as GameObject;
+                    GameObject ins = Instantiate(recipientes[i].gameObject, new Vector3(0, 2, 0), Quaternion.identity);
                     ins.transform.localScale = new Vector3(1.5f, 1.5f, 1);
                     ins.transform.parent = jugadorSolution.transform;
                     
@@ -210,7 +210,7 @@ public class GameLogig : MonoBehaviour
                 if (Input.GetKeyDown(liquidosArrays[objetivoindice][i].key))
                 {
                     encontrado2 = true;
-                    GameObject ins = Instantiate(liquidosArrays[objetivoindice][i].gameObject, new Vector3(0, 2, -1), Quaternion.identity) as GameObject;
+                    GameObject ins = Instantiate(liquidosArrays[objetivoindice][i].gameObject, new Vector3(0, 2, -1), Quaternion.identity);
                     ins.transform.localScale = new Vector3(1.5f, 1.5f, 1);
                     ins.transform.parent = jugadorSolution.transform;
                 }
@@ -224,7 +224,7 @@ public class GameLogig : MonoBehaviour
                 if (Input.GetKeyDown(elementosPArrays[objetivoindice][i].key))
                 {
                     encontrado3 = true;
-                    GameObject ins = Instantiate(elementosPArrays[objetivoindice][i].gameObject, new Vector3(0, 2, -2), Quaternion.identity) as GameObject;
+                    GameObject ins = Instantiate(elementosPArrays[objetivoindice][i].gameObject, new Vector3(0, 2, -2), Quaternion.identity);
                     ins.transform.localScale = new Vector3(1.5f, 1.5f, 1);
                     ins.transform.parent = jugadorSolution.transform;
                 }
@@ -237,7 +237,7 @@ public class GameLogig : MonoBehaviour
                 if (Input.GetKeyDown(elementosSArrays[objetivoindice * 3 + objetivoindice2][i].key))
                 {
                     encontrado4 = true;
-                    GameObject ins = Instantiate(elementosSArrays[objetivoindice * 3 + objetivoindice2][i].gameObject, new Vector3(0, 2, -3), Quaternion.identity) as GameObject;
+                    GameObject ins = Instantiate(elementosSArrays[objetivoindice * 3 + objetivoindice2][i].gameObject, new Vector3(0, 2, -3), Quaternion.identity);
                     ins.transform.localScale = new Vector3(1.5f, 1.5f, 1);
                     ins.transform.parent = jugadorSolution.transform;
                 }
