@@ -105,7 +105,7 @@ public class GameLogig : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
     {
-        bool b = false;
+        bool acierto = false;
 
         // Colon toggles pause by switching timeScale between 1 and 0.
         if (Input.GetKeyDown(KeyCode.Colon))
@@ -128,7 +128,6 @@ public class GameLogig : MonoBehaviour
         if (Input.anyKeyDown && !Input.GetKey(KeyCode.Colon) && !Input.GetMouseButtonDown(0) && !Input.GetMouseButtonDown(1) && !Input.GetMouseButtonDown(2))
         {
             
-            bool c = false;
             int posXtemp = 0;
 
             // The current step is the first part not yet found.
@@ -156,8 +155,7 @@ public class GameLogig : MonoBehaviour
                     {
                         posit[posXtemp + 1].SetActive(true);
                     }
-                    c = true;
-                    b = true;
+                    acierto = true;
                     
                     Debug.Log("Correcto");
                 }
@@ -166,14 +164,13 @@ public class GameLogig : MonoBehaviour
 
             // Any wrong key plays the fail sound and starts a new order after the wait, with no
             // score.
-            if (!c)
+            if (!acierto)
             {
                 lose.Play();
                 Debug.Log("Incorrecto");
                 Debug.Log("Antes de parar");
                 incorrecto.Explosion(this.transform.position);
                 StartCoroutine(tiempoEspera());
-                b = false;
             }
 
             // All four steps matched, so the customer count rises and a new order follows the
@@ -187,7 +184,7 @@ public class GameLogig : MonoBehaviour
         }
         // Only after a correct press: places the chosen piece in the player's build under
         // jugadorSolution.
-        if (!encontrado && b)
+        if (!encontrado && acierto)
         {
 
             for (int i = 0; i < recipientes.Length; i++)
@@ -202,7 +199,7 @@ public class GameLogig : MonoBehaviour
                 }
             }
         }
-        else if (!encontrado2 && b)
+        else if (!encontrado2 && acierto)
         {
 
             for (int i = 0; i < liquidosArrays[objetivoindice].Length; i++)
@@ -216,7 +213,7 @@ public class GameLogig : MonoBehaviour
                 }
             }
         }
-        else if (!encontrado3 && b)
+        else if (!encontrado3 && acierto)
         {
 
             for (int i = 0; i < elementosPArrays[objetivoindice].Length; i++)
@@ -230,7 +227,7 @@ public class GameLogig : MonoBehaviour
                 }
             }
         }
-        else if(!encontrado4 && b)
+        else if(!encontrado4 && acierto)
         {
             for (int i = 0; i < elementosSArrays[objetivoindice * 3 + objetivoindice2].Length; i++)
             {
