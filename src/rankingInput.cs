@@ -42,18 +42,18 @@ public class rankingInput : MonoBehaviour
     public void onNameEnter2 (string name)
     {
 
-        bool keyS = false;
+        bool insertado = false;
         List<NameScore> ns = new List<NameScore>();
         // Inserts the new entry before the first stored score it ties or beats, so the list stays
         // in descending order.
         for (int i = 0; i < 5; i++)
         {
             int oldScore = PlayerPrefs.GetInt("score" + i, 0);
-            // With a tie the new entry goes above the old one; keyS stops a second insertion.
-            if (GameLogig.clientes >= oldScore && !keyS)
+            // With a tie the new entry goes above the old one; insertado stops a second insertion.
+            if (GameLogig.clientes >= oldScore && !insertado)
             {
                ns.Add(new NameScore(name, GameLogig.clientes));
-               keyS = true;
+               insertado = true;
             }
             ns.Add(new NameScore(PlayerPrefs.GetString("rangName" + i, string.Empty), oldScore));
         }
